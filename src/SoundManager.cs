@@ -148,6 +148,10 @@ public class SoundManager : MonoBehaviour {
 			source.Stop();
 			source.clip = null;
 		}
+		foreach (AudioSource source in AnimalSources) {
+			source.Stop();
+			source.clip = null;
+		}
 	}
 
 

@@ -27,12 +27,11 @@ public class sliderScript : MonoBehaviour {
 	void Update () {
 		float val = v.value;
 
-		// Values from 0.65 to 0.75, or exactly 0.25, have no snap target, so the slider rests
-		// there.
+		// Exactly 0.25 or 0.75 has no snap target, so the slider rests there.
 		if (val < 0.25) {
 			moveSlider (0.0f);
 		}
-		if (0.25 < val && val < 0.65) {
+		if (0.25 < val && val < 0.75) {
 			moveSlider (1.0f / 2);
 		}
 		if (0.75 < val) {
