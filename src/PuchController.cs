@@ -139,6 +139,11 @@ public class PuchController : MonoBehaviour {
 			}
 			break;
 		case state.div:
+			// A zero divisor has no result: the display stays and input waits for C.
+			if (btnFlag && Convert.ToDouble(result) == 0) {
+				error = false;
+				btnFlag = false;
+			}
 			if (btnFlag) {
 				d = System.Convert.ToDecimal (Convert.ToDouble(beforeData) / Convert.ToDouble(result));
 				disp (d);
@@ -178,8 +183,11 @@ public class PuchController : MonoBehaviour {
 
 			break;
 		case state.div:
-			// With a zero divisor the double result is infinity, which Convert.ToDecimal rejects
-			// with an OverflowException.
+			// A zero divisor has no result: the display stays and input waits for C.
+			if (Convert.ToDouble(result) == 0) {
+				error = false;
+				break;
+			}
 			d = Convert.ToDecimal (Convert.ToDouble(beforeData) / Convert.ToDouble(result));
 			disp (d);
 			btnFlag = false;

@@ -27,14 +27,13 @@ public class sliderScript : MonoBehaviour {
 	void Update () {
 		float val = v.value;
 
-		// Exactly 0.25 or 0.75 has no snap target, so the slider rests there.
 		if (val < 0.25) {
 			moveSlider (0.0f);
 		}
-		if (0.25 < val && val < 0.75) {
+		if (0.25 <= val && val < 0.75) {
 			moveSlider (1.0f / 2);
 		}
-		if (0.75 < val) {
+		if (0.75 <= val) {
 			moveSlider (1.0f);
 		}
 

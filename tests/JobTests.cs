@@ -55,11 +55,11 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void EqualsComputesOnceAndZeroDivisorLeavesTheDisplay () {
+	public void EqualsComputesOnceAndZeroDivisorLocksTheDisplay () {
 		Assert.Contains ("display: 54 |", Run ("2 + 3 = 4 ="));
-		string divided = Run ("C 1 / 0 =");
-		Assert.Contains ("error: OverflowException", divided);
-		Assert.Contains ("display: 0 |", divided);
+		string divided = Run ("C 1 / 0 =") + Run ("5 =") + Run ("C 1 / 0 + 2 =");
+		Assert.DoesNotContain ("error:", divided);
+		Assert.Equal (3, Count (divided, "display: 0 |"));
 		Assert.Contains ("display: 8 |", Run ("C 8"));
 	}
 
