@@ -38,18 +38,15 @@ public class PuchController : MonoBehaviour {
 		}
 	}
 	private void kindPlaySound(int btnNum){
-		int getI = 0;
 		switch (sliderScript.voiceKind) {
 		case sliderScript.langSound.effect:
 			SoundManager.Instance.PlaySE (0);
 			break;
 		case sliderScript.langSound.fight:
-			getI = 0 + (btnNum);
-			SoundManager.Instance.PlayFight (System.Convert.ToInt16(getI));
+			SoundManager.Instance.PlayFight (btnNum);
 			break;
 		case sliderScript.langSound.animal:
-			getI = 0 + (btnNum);
-			SoundManager.Instance.PlayAnimal (System.Convert.ToInt16(getI));
+			SoundManager.Instance.PlayAnimal (btnNum);
 			break;
 		}
 	}
@@ -221,8 +218,7 @@ public class PuchController : MonoBehaviour {
 		// The fraction digits of the decimal are kept. For 1234.50, the dot is at 4 and the length
 		// is 7, so u is 3 and the format is "#,0.00", giving "1,234.50".
 		if (Convert.ToString (disp_d).IndexOf ('.') > 0) {
-			int u = 0;
-			u = Convert.ToString (disp_d).Length - Convert.ToString (disp_d).IndexOf ('.');
+			int u = Convert.ToString (disp_d).Length - Convert.ToString (disp_d).IndexOf ('.');
 			if (u > 1) {
 				string disp_u = ".";
 				for (int i = 0; i < (u - 1); i++) {
