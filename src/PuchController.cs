@@ -22,7 +22,7 @@ public class PuchController : MonoBehaviour {
 	public static state nowSt;
 	private decimal d;
 	private bool numberFlag = true;
-	private bool error = true;
+	private bool inputEnabled = true;
 	public GameObject btnFade;
 	private btn_fade fBtn;
 	public sliderScript slscipt;
@@ -34,7 +34,7 @@ public class PuchController : MonoBehaviour {
 
 	void OnGUI(){
 		if (DisplayText.text.Length > 30) { 
-			error = false;
+			inputEnabled = false;
 		}
 	}
 	private void kindPlaySound(int btnNum){
@@ -54,7 +54,7 @@ public class PuchController : MonoBehaviour {
 		//数字ボタンクリックSE
 		kindPlaySound(System.Convert.ToInt16(msg));
 
-		if (!error) {
+		if (!inputEnabled) {
 			return;
 		}
 		// The first digit after an operator moves the shown value into beforeData and starts a new
@@ -77,7 +77,7 @@ public class PuchController : MonoBehaviour {
 		//ドットボタンクリックSE
 		kindPlaySound(15);
 
-		if (!error) {
+		if (!inputEnabled) {
 			return;
 		}
 		if (DisplayText.text == string.Empty) {
@@ -93,9 +93,8 @@ public class PuchController : MonoBehaviour {
 		//消去ボタンクリックSE
 		kindPlaySound(10);
 
-		// Resetting error here is the only way to re-enable input once the display has passed 30
-		// characters.
-		error = true;
+		// Only this lifts the lock set by a display past 30 characters or by a zero divisor.
+		inputEnabled = true;
 		DisplayText.text = "0";
 		numberFlag = true;
 		btnFlag = false;
@@ -138,7 +137,7 @@ public class PuchController : MonoBehaviour {
 		case state.div:
 			// A zero divisor has no result: the display stays and input waits for C.
 			if (btnFlag && Convert.ToDouble(result) == 0) {
-				error = false;
+				inputEnabled = false;
 				btnFlag = false;
 			}
 			if (btnFlag) {
@@ -182,7 +181,7 @@ public class PuchController : MonoBehaviour {
 		case state.div:
 			// A zero divisor has no result: the display stays and input waits for C.
 			if (Convert.ToDouble(result) == 0) {
-				error = false;
+				inputEnabled = false;
 				break;
 			}
 			d = Convert.ToDecimal (Convert.ToDouble(beforeData) / Convert.ToDouble(result));
