@@ -11,21 +11,21 @@ public class sliderScript : MonoBehaviour {
 
 	public GameObject btnFade;
 	private btn_fade btnf;
-	private Slider v;
-	private bool flag = false;
+	private Slider slider;
+	private bool snapped = false;
 	public static langSound voiceKind;
 
 	float num = 0.33f;
 
 	// Use this for initialization
 	void Start () {
-		v = GetComponent<Slider> ();
+		slider = GetComponent<Slider> ();
 		btnf = btnFade.GetComponent<btn_fade> ();
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		float val = v.value;
+		float val = slider.value;
 
 		if (val < 0.25) {
 			moveSlider (0.0f);
@@ -39,27 +39,27 @@ public class sliderScript : MonoBehaviour {
 
 
 	}
-	private void moveSlider(float num){
+	private void moveSlider(float target){
 		// Each frame moves 10% of the remaining distance. Entering a window snaps the value and
 		// sets voiceKind.
-		v.value += (num - v.value) * 0.1f;
-		if (v.value < 0.05f) {
-			v.value = 0;
+		slider.value += (target - slider.value) * 0.1f;
+		if (slider.value < 0.05f) {
+			slider.value = 0;
 			//効果音
 
 			clickSound(langSound.effect);
 			voiceKind = langSound.effect;
 			btnf.soundalpha();
 		}
-		if (0.45 < v.value && v.value < 0.55f) { 
-			v.value = 0.5f;
+		if (0.45 < slider.value && slider.value < 0.55f) { 
+			slider.value = 0.5f;
 			//効果音
 			clickSound(langSound.fight);
 			voiceKind = langSound.fight;
 			btnf.soundalpha();
 		}
-		if (0.95f < v.value) {
-			v.value = 1f;
+		if (0.95f < slider.value) {
+			slider.value = 1f;
 			//効果音
 			clickSound(langSound.animal);
 			voiceKind = langSound.animal;
@@ -67,14 +67,14 @@ public class sliderScript : MonoBehaviour {
 		}
 	}
 
-	private void clickSound(langSound v){
+	private void clickSound(langSound kind){
 		// The click plays only when the set actually changes. The first snap is silent, and later
 		// frames in the same window match voiceKind.
-		if (v != voiceKind && flag) {
+		if (kind != voiceKind && snapped) {
 			//効果音
 
 			SoundManager.Instance.PlaySE (0);
 		}
-		flag = true;
+		snapped = true;
 	}
 }
