@@ -6,9 +6,9 @@ using UnityEngine.Advertisements;
 public class GameContoroller : MonoBehaviour {
 	
 	//計算機の大きさ
-	private const float sc = 0.563f;
+	private const float baseAspectRatio = 0.563f;
 	//計算機のボタンのサイズ
-	private const float sellsize = 203f;
+	private const float baseCellWidth = 203f;
 	//計算機全体の大きさ
 	private const float scSize = 496f;
 	//スライドの基準点
@@ -30,13 +30,13 @@ public class GameContoroller : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		RectTransform inputRect = GameObject.FindGameObjectWithTag ("inputArea").GetComponent<RectTransform> ();
-		GridLayoutGroup nubtn = GameObject.FindGameObjectWithTag ("numberBtn").GetComponent<GridLayoutGroup>();
+		GridLayoutGroup numberButtons = GameObject.FindGameObjectWithTag ("numberBtn").GetComponent<GridLayoutGroup>();
 
 		//ボタンの大きさ
 		float aspectRatio = (float)Screen.width / (float)Screen.height;
 		// Cell width scales with the screen aspect ratio. At 9:16 (0.5625) the factor is about 1,
 		// so cells are about 203 wide, and wider screens get wider cells. Height is kept.
-		nubtn.cellSize = new Vector2 ((aspectRatio / sc) * sellsize, nubtn.cellSize.y);
+		numberButtons.cellSize = new Vector2 ((aspectRatio / baseAspectRatio) * baseCellWidth, numberButtons.cellSize.y);
 	}
 	
 	// Update is called once per frame
