@@ -64,24 +64,24 @@ public class SoundManager : MonoBehaviour {
 	/// </summary>
 	void Update () {
 		BGMsource.mute = volume.Mute;
-		foreach (AudioSource SE in SEsources) {
-			SE.mute = volume.Mute;
+		foreach (AudioSource source in SEsources) {
+			source.mute = volume.Mute;
 		}
-		foreach (AudioSource Animal in AnimalSources) {
-			Animal.mute = volume.Mute;
+		foreach (AudioSource source in AnimalSources) {
+			source.mute = volume.Mute;
 		}
-		foreach (AudioSource Fight in FightSources) {
-			Fight.mute = volume.Mute;
+		foreach (AudioSource source in FightSources) {
+			source.mute = volume.Mute;
 		}
 		BGMsource.volume = volume.BGM;
-		foreach (AudioSource SE in SEsources) {
-			SE.volume = volume.SE;
+		foreach (AudioSource source in SEsources) {
+			source.volume = volume.SE;
 		}
-		foreach (AudioSource Animal in AnimalSources) {
-			Animal.volume = volume.Voice;
+		foreach (AudioSource source in AnimalSources) {
+			source.volume = volume.Voice;
 		}
-		foreach (AudioSource Fight in FightSources) {
-			Fight.volume = volume.Voice;
+		foreach (AudioSource source in FightSources) {
+			source.volume = volume.Voice;
 		}
 	}
 	public void PlayBGM ( int index){
