@@ -4,7 +4,7 @@ using System.Linq;
 using Xunit;
 
 // The tests share the scripts' static state, so they stay in this one class and run one at a time.
-public class JobTests {
+public class CalculatorTests {
 	Scene scene = Load ();
 
 	/// <summary>Loads the scene again, with the statics a new start of the app would have, and lets
