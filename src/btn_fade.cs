@@ -98,13 +98,12 @@ public class btn_fade : MonoBehaviour {
 		}
 	}
 	public void mainSoundbtn(GameObject obj){
-		var g = obj.GetComponent<Toggle> ();
-		bool b = g.isOn;
+		bool soundOn = obj.GetComponent<Toggle> ().isOn;
 		Color c1 = image [0].color;
 		Color c2 = image [1].color;
 		// A toggle that is on means sound is on, so Mute takes the inverse.
-		SoundManager.Instance.volume.Mute = !b;
-		if (!b) {
+		SoundManager.Instance.volume.Mute = !soundOn;
+		if (!soundOn) {
 			c1.a = alp;
 			c2.a = 1.0f;
 			image [0].color = c1;
